@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class points : MonoBehaviour {
+	public GameObject point_obj;
+	public string mission;
+	public string mission_name;
+	public string mission_desc;
+	public string mission_hint;
+}
