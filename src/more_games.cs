@@ -6,7 +6,7 @@ public class more_games : MonoBehaviour {
 	static int counter = 0;
 	// Use this for initialization
 	void Start () {
-		if(counter<games_panels.Length)
+		if(counter>=games_panels.Length)
 		{
 			counter = 0;
 		}

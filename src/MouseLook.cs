@@ -1,0 +1,5 @@
+public class MouseLook {
+
+	//set by the sensitivity slider
+	public static float sensitivity;
+}
