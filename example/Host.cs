@@ -78,13 +78,14 @@ public static class Host
         }
     }
 
-    // What is on screen: the active objects, the text of each active Text and the value of each active Slider.
+    // What is on screen: the active objects, the text of each active Text, the value of each active Slider and the sprite of each active Image.
     public static string screen()
     {
         var active = Engine.objects.Where(o => o.activeInHierarchy).ToList();
         return "[screen] " + string.Join(", ", active.Select(o => o.name))
             + string.Concat(active.Where(o => o.GetComponent<Text>() != null).Select(o => $"\n  {o.name}: {o.GetComponent<Text>().text}"))
-            + string.Concat(active.Where(o => o.GetComponent<Slider>() != null).Select(o => $"\n  {o.name}: {o.GetComponent<Slider>().value.ToString(CultureInfo.InvariantCulture)}"));
+            + string.Concat(active.Where(o => o.GetComponent<Slider>() != null).Select(o => $"\n  {o.name}: {o.GetComponent<Slider>().value.ToString(CultureInfo.InvariantCulture)}"))
+            + string.Concat(active.Where(o => o.GetComponent<Image>() != null).Select(o => $"\n  {o.name}: {o.GetComponent<Image>().sprite.name}"));
     }
 
     static GameObject obj(string name, GameObject parent = null, bool active = true, string tag = "Untagged")
@@ -115,6 +116,15 @@ public static class Host
         }
     }
 
+    static void mute_button(string name, GameObject parent)
+    {
+        var button = obj(name, parent);
+        var swapper = button.AddComponent<sprite_swapper>();
+        swapper.on_sprite = new Sprite { name = name + "_on" };
+        swapper.off_sprite = new Sprite { name = name + "_off" };
+        button.AddComponent<Image>().sprite = swapper.on_sprite;
+    }
+
     static void preloading()
     {
         camera(false);
@@ -127,7 +137,9 @@ public static class Host
     static void main_menu()
     {
         camera(true);
-        obj("ads_obj", tag: "ads_obj").AddComponent<Fb_custom_banner>();
+        var ads = obj("ads_obj", tag: "ads_obj");
+        ads.AddComponent<Fb_custom_banner>();
+        ads.AddComponent<Purchaser>();
         var menu = obj("main_menu_1").AddComponent<main_menu_1>();
         menu.dialog = obj("dialog");
         menu.native_banner = obj("native_banner");
@@ -137,6 +149,8 @@ public static class Host
         menu.setting_menu_panel = obj("setting_menu_panel", active: false);
         menu.settings_music_btn = objs("settings_music_btn", 3, menu.setting_menu_panel);
         menu.settings_sound_btn = objs("settings_sound_btn", 3, menu.setting_menu_panel);
+        mute_button("music_btn", menu.setting_menu_panel);
+        mute_button("sound_btn", menu.setting_menu_panel);
         var music = obj("music_value", menu.setting_menu_panel);
         music.AddComponent<music_value>().sen_slider = music.AddComponent<Slider>();
         var music_senstivity = obj("music_senstivity_value", menu.setting_menu_panel);
@@ -152,8 +166,16 @@ public static class Host
         menu.rate_us_panel = obj("rate_us_panel", active: false);
         menu.want_to_rate = obj("want_to_rate", menu.rate_us_panel);
         menu.store_panel = obj("store_panel", active: false, tag: "store");
-        menu.store_panel.AddComponent<nec_selection>().main_menu_panel = menu.main_menu_panel;
+        var store = menu.store_panel.AddComponent<nec_selection>();
+        store.main_menu_panel = menu.main_menu_panel;
+        store.coins_count = new[] { 100, 250, 600, 1500, 4000 };
+        store.buy_prices = new[] { "$0.99", "$1.99", "$3.99", "$7.99", "$14.99" };
+        store.pack_coins_text_fields = objs("pack_coins_text_fields", 5, menu.store_panel).Select(o => o.AddComponent<Text>()).ToArray();
+        store.pack_price_text_fields = objs("pack_price_text_fields", 5, menu.store_panel).Select(o => o.AddComponent<Text>()).ToArray();
         menu.nec_panel = obj("nec_panel", active: false);
+        var nec = menu.nec_panel.AddComponent<nec_selection>();
+        nec.main_menu_panel = menu.main_menu_panel;
+        nec.pack_coins_text_fields = nec.pack_price_text_fields = new Text[0];
         foreach (var key in new[] { "total_coins", "grenade_count", "medic_pack_count", "air_strike_count" })
         {
             var count = obj(key, menu.main_menu_panel);

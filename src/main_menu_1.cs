@@ -406,6 +406,10 @@ public class main_menu_1 : MonoBehaviour
 
     public void nec_open()
     {
+        nec_panel.SetActive(true);
+        nec_panel.SendMessage("set_prev_panel", main_menu_panel);
+        main_menu_panel.SetActive(false);
+        Camera.main.SendMessage("Click");
     }
 
     public void show_ads()

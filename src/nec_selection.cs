@@ -23,6 +23,7 @@ public class nec_selection : MonoBehaviour {
         {
             is_game_play = true;
         }
+        assign_values();
 
         if (is_game_play)
         {
@@ -158,7 +159,11 @@ public class nec_selection : MonoBehaviour {
 
     public void assign_values()
     {
-      
+        for (int i = 0; i < pack_coins_text_fields.Length; i++)
+        {
+            pack_coins_text_fields[i].text = coins_count[i].ToString();
+            pack_price_text_fields[i].text = buy_prices[i];
+        }
     }
 
     public void remove_ads()

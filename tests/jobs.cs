@@ -179,6 +179,22 @@ public class jobs
     }
 
     [Fact]
+    public void job10_mute_toggles_save_zero_or_one_and_swap_the_button_sprite()
+    {
+        start();
+        press("main_menu_1 setting_btn_pressed", "main_menu_1 music_clicked music_btn");
+        Assert.Equal(0f, PlayerPrefs.GetFloat("music_value"));
+        Assert.Equal(0f, GameManager1.music_volume);
+        Assert.Equal("music_btn_off", Host.find("music_btn").GetComponent<Image>().sprite.name);
+        press("main_menu_1 music_clicked music_btn");
+        Assert.Equal(1f, PlayerPrefs.GetFloat("music_value"));
+        Assert.Equal("music_btn_on", Host.find("music_btn").GetComponent<Image>().sprite.name);
+        press("main_menu_1 sound_clicked sound_btn");
+        Assert.Equal(0f, PlayerPrefs.GetFloat("sound_value"));
+        Assert.Equal("sound_btn_off", Host.find("sound_btn").GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
     public void job11_missions_unlock_by_levels_unlocked_on_each_showing()
     {
         start();
@@ -191,6 +207,47 @@ public class jobs
         press("main_menu_1 back_of_level_selection_pressed", "main_menu_1 play_btn_presssed");
         Assert.True(shown("mission_unlocked_1"));
         Assert.False(shown("mission_locked_1"));
+    }
+
+    [Fact]
+    public void job12_the_store_and_nec_panel_bring_back_the_panel_they_were_opened_from()
+    {
+        start();
+        press("main_menu_1 play_btn_presssed", "main_menu_1 store_open");
+        Assert.True(shown("store_panel"));
+        Assert.False(shown("level_selection_panel"));
+        press("store_panel ok_pressed");
+        Assert.False(shown("store_panel"));
+        Assert.True(shown("level_selection_panel"));
+
+        press("main_menu_1 back_of_level_selection_pressed", "main_menu_1 nec_open");
+        Assert.True(shown("nec_panel"));
+        Assert.False(shown("main_menu_panel"));
+        press("main_menu_1 store_open", "store_panel ok_pressed");
+        Assert.True(shown("nec_panel"));
+        press("nec_panel ok_pressed");
+        Assert.False(shown("nec_panel"));
+        Assert.True(shown("main_menu_panel"));
+    }
+
+    [Fact]
+    public void job13_store_shows_the_packs_and_billing_answers_unpaid()
+    {
+        start();
+        press("main_menu_1 store_open");
+        var store = Host.find("store_panel").GetComponent<nec_selection>();
+        Assert.Equal(store.coins_count.Select(c => c.ToString()), store.pack_coins_text_fields.Select(t => t.text));
+        Assert.Equal(store.buy_prices, store.pack_price_text_fields.Select(t => t.text));
+        var printed = press("store_panel buy_coins_pack_one", "store_panel buy_coins_pack_two", "store_panel buy_coins_pack_three",
+            "store_panel buy_coins_pack_fourth", "store_panel buy_coins_pack_fifth", "store_panel remove_ads", "store_panel ok_pressed", "main_menu_1 remove_adds");
+        foreach (var product in new[] { "cash_pack_1", "cash_pack_2", "cash_pack_3", "cash_pack_4", "cash_pack_5", "remove_ads" })
+        {
+            Assert.Contains(product + " refused, unpaid", printed);
+        }
+        Assert.Equal(2, printed.Split("remove_ads refused").Length - 1);
+        Assert.Equal(6, printed.Split("play buy").Length - 1);
+        Assert.Equal(10, PlayerPrefs.GetInt("total_coins"));
+        Assert.Equal("10", text("total_coins"));
     }
 
     [Fact]
