@@ -82,10 +82,9 @@ public static class Host
     public static string screen()
     {
         var active = Engine.objects.Where(o => o.activeInHierarchy).ToList();
+        string each<T>(Func<T, string> show) => string.Concat(active.Where(o => o.GetComponent<T>() != null).Select(o => $"\n  {o.name}: {show(o.GetComponent<T>())}"));
         return "[screen] " + string.Join(", ", active.Select(o => o.name))
-            + string.Concat(active.Where(o => o.GetComponent<Text>() != null).Select(o => $"\n  {o.name}: {o.GetComponent<Text>().text}"))
-            + string.Concat(active.Where(o => o.GetComponent<Slider>() != null).Select(o => $"\n  {o.name}: {o.GetComponent<Slider>().value.ToString(CultureInfo.InvariantCulture)}"))
-            + string.Concat(active.Where(o => o.GetComponent<Image>() != null).Select(o => $"\n  {o.name}: {o.GetComponent<Image>().sprite.name}"));
+            + each<Text>(t => t.text) + each<Slider>(s => s.value.ToString(CultureInfo.InvariantCulture)) + each<Image>(i => i.sprite.name);
     }
 
     static GameObject obj(string name, GameObject parent = null, bool active = true, string tag = "Untagged")

@@ -79,7 +79,7 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> active_scripts() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
+        static MonoBehaviour[] active_scripts() => (MonoBehaviour[])Object.FindObjectsOfType(typeof(MonoBehaviour));
 
         static void call(MonoBehaviour script, string method) =>
             script.GetType().GetMethod(method, any_instance, Type.EmptyTypes)?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, null, null);
