@@ -17,7 +17,7 @@ public class music_senstivity_value : MonoBehaviour {
 
 	public void on_slider_change()
 	{
-		float slider_value = sen_slider.value*1;
+		float slider_value = sen_slider.value;
 		slider_value = Mathf.Clamp(slider_value,0.0f,1.0f);
 		PlayerPrefs.SetFloat("music_value",slider_value);
 		set_value ();
@@ -34,7 +34,6 @@ public class music_senstivity_value : MonoBehaviour {
         else
         {
             value = PlayerPrefs.GetFloat("music_value");
-            value = value / 1;
         }
         sen_slider.value = value;
         GameManager1.music_volume = value;

@@ -17,7 +17,7 @@ public class sensitivity_value : MonoBehaviour {
 
 	public void on_slider_change()
 	{
-		float slider_value = sen_slider.value*1;
+		float slider_value = sen_slider.value;
 		slider_value = Mathf.Clamp(slider_value,0.1f,1.0f);
 		PlayerPrefs.SetFloat("sen_value",slider_value);
 		set_value ();
@@ -33,7 +33,6 @@ public class sensitivity_value : MonoBehaviour {
 		else
 		{
 			value = PlayerPrefs.GetFloat("sen_value");
-            value =  value / 1;
         }
 
 		sen_slider.value = value;
