@@ -422,8 +422,8 @@ public class main_menu_1 : MonoBehaviour
     public void share_game()
     {
         Camera.main.SendMessage("Click");
-        Share ury = FindObjectOfType(typeof(Share)) as Share;
-        ury.share_game();
+        Share share = FindObjectOfType(typeof(Share)) as Share;
+        share.share_game();
     }
 
     public void privacy()
@@ -507,15 +507,15 @@ public class main_menu_1 : MonoBehaviour
         }
     }
 
-    public void yes_or_no(int temp)
+    public void yes_or_no(int answer)
     {
-        if (temp == 1)
+        if (answer == 1)
         {
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 1);
             show_pop_up();
         }
-        else if (temp == 0)
+        else if (answer == 0)
         {
             want_to_rate.SetActive(false);
             PlayerPrefs.SetInt("yes_no_rate_us", 0);

@@ -11,10 +11,10 @@ public class mission_sel_locking : MonoBehaviour {
 	void OnEnable()
 	{
 		levels_unlocked = PlayerPrefs.GetInt ("levels_unlocked");
-		int check = (levels_unlocked/levels_in_mission);
+		int last_unlocked_mission = (levels_unlocked/levels_in_mission);
 		for(int i=0;i<2;i++)
 		{
-			if(i<=check)
+			if(i<=last_unlocked_mission)
 			{
 				mission_unlocked[i].SetActive(true);
 				mission_locked[i].SetActive(false);

@@ -65,9 +65,9 @@ public class nec_selection : MonoBehaviour {
             each.show();
         }
     }
-    public void set_prev_panel(GameObject setter_obj)
+    public void set_prev_panel(GameObject panel)
     {
-        prev_panel = setter_obj;
+        prev_panel = panel;
     }
 
 	public void buy_coins_pack_one()
