@@ -9,7 +9,7 @@ using Xunit;
 // The engine's state is shared: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of ../shared/scope.md, through the example's scenes, pressing as the example does.
+// One test a job of the menu, through the example's scenes, pressing as the example does.
 public class jobs
 {
     readonly StringWriter console = new StringWriter();
@@ -48,7 +48,7 @@ public class jobs
     static string text(string name) => Host.find(name).GetComponent<Text>().text;
 
     [Fact]
-    public void job01_first_start_writes_the_defaults_and_asks_consent()
+    public void first_start_writes_the_defaults_and_asks_consent()
     {
         start(consent_given: false);
         Assert.Equal(1, PlayerPrefs.GetInt("consent_taken_or_not"));
@@ -65,7 +65,7 @@ public class jobs
     }
 
     [Fact]
-    public void job02_consent_loads_the_main_menu_and_is_not_asked_again()
+    public void consent_loads_the_main_menu_and_is_not_asked_again()
     {
         start(consent_given: false);
         press("preloadingscene yes_consent 1");
@@ -78,14 +78,14 @@ public class jobs
     }
 
     [Fact]
-    public void job03_a_tip_is_shown_from_the_texts()
+    public void a_tip_is_shown_from_the_texts()
     {
         start();
         Assert.Contains(text("show_random_texts"), Host.find("show_random_texts").GetComponent<show_random_texts>().texts);
     }
 
     [Fact]
-    public void job04_menu_start_shows_saved_settings_counts_banner_and_returns_to_level_selection()
+    public void menu_start_shows_saved_settings_counts_banner_and_returns_to_level_selection()
     {
         PlayerPrefs.SetFloat("music_value", 0);
         PlayerPrefs.SetFloat("sound_value", 0.5f);
@@ -107,7 +107,7 @@ public class jobs
     }
 
     [Fact]
-    public void job05_consent_in_the_menu_is_saved_and_GDSPR_closes_the_dialog_handed()
+    public void consent_in_the_menu_is_saved_and_GDSPR_closes_the_dialog_handed()
     {
         start(consent_given: false);
         SceneManager.LoadScene("main_menu");
@@ -125,7 +125,7 @@ public class jobs
     }
 
     [Fact]
-    public void job06_play_shows_level_selection_with_click_and_banner()
+    public void play_shows_level_selection_with_click_and_banner()
     {
         start();
         Host.run_second();
@@ -138,7 +138,7 @@ public class jobs
     }
 
     [Fact]
-    public void job07_settings_and_back_and_back_from_level_selection()
+    public void settings_and_back_and_back_from_level_selection()
     {
         start();
         press("main_menu_1 setting_btn_pressed");
@@ -154,7 +154,7 @@ public class jobs
     }
 
     [Fact]
-    public void job08_a_level_pressed_is_kept_and_character_selection_shown()
+    public void a_level_pressed_is_kept_and_character_selection_shown()
     {
         start();
         press("main_menu_1 play_btn_presssed", "main_menu_1 level_btn_pressed 3");
@@ -164,7 +164,7 @@ public class jobs
     }
 
     [Fact]
-    public void job09_music_and_sound_levels_are_saved_and_heard()
+    public void music_and_sound_levels_are_saved_and_heard()
     {
         start();
         var printed = press("main_menu_1 setting_btn_pressed", "main_menu_1 music_clicked 0.5", "main_menu_1 sound_clicked 0");
@@ -179,7 +179,7 @@ public class jobs
     }
 
     [Fact]
-    public void job10_mute_toggles_save_zero_or_one_and_swap_the_button_sprite()
+    public void mute_toggles_save_zero_or_one_and_swap_the_button_sprite()
     {
         start();
         press("main_menu_1 setting_btn_pressed", "main_menu_1 music_clicked music_btn");
@@ -195,7 +195,7 @@ public class jobs
     }
 
     [Fact]
-    public void job11_missions_unlock_by_levels_unlocked_on_each_showing()
+    public void missions_unlock_by_levels_unlocked_on_each_showing()
     {
         start();
         press("main_menu_1 play_btn_presssed");
@@ -210,7 +210,7 @@ public class jobs
     }
 
     [Fact]
-    public void job12_the_store_and_nec_panel_bring_back_the_panel_they_were_opened_from()
+    public void the_store_and_nec_panel_bring_back_the_panel_they_were_opened_from()
     {
         start();
         press("main_menu_1 play_btn_presssed", "main_menu_1 store_open");
@@ -231,7 +231,7 @@ public class jobs
     }
 
     [Fact]
-    public void job13_store_shows_the_packs_and_billing_answers_unpaid()
+    public void store_shows_the_packs_and_billing_answers_unpaid()
     {
         start();
         press("main_menu_1 store_open");
@@ -251,7 +251,7 @@ public class jobs
     }
 
     [Fact]
-    public void job14_share_opens_a_mail_with_the_game_link()
+    public void share_opens_a_mail_with_the_game_link()
     {
         start();
         var printed = press("main_menu_1 share_game");
@@ -260,7 +260,7 @@ public class jobs
     }
 
     [Fact]
-    public void job15_links_open_their_urls_and_rate_us_is_remembered()
+    public void links_open_their_urls_and_rate_us_is_remembered()
     {
         start();
         var printed = press("main_menu_1 privacy", "main_menu_1 Fb_open", "main_menu_1 rate_us_btn_pressed", "main_menu_1 more_game_pressed", "main_menu_1 more_game_1");
@@ -272,7 +272,7 @@ public class jobs
     }
 
     [Fact]
-    public void job16_exit_asks_to_rate_and_quits_on_no()
+    public void exit_asks_to_rate_and_quits_on_no()
     {
         start();
         press("main_menu_1 exit");
@@ -301,7 +301,7 @@ public class jobs
     }
 
     [Fact]
-    public void job17_sliders_save_clamped_values()
+    public void sliders_save_clamped_values()
     {
         start();
         press("main_menu_1 setting_btn_pressed", "music_value drag 2");
@@ -316,7 +316,7 @@ public class jobs
     }
 
     [Fact]
-    public void job18_each_showing_of_more_games_shows_the_next_game()
+    public void each_showing_of_more_games_shows_the_next_game()
     {
         start();
         bool first = shown("games_panels_0");
@@ -327,7 +327,7 @@ public class jobs
     }
 
     [Fact]
-    public void job19_an_item_shows_its_price()
+    public void an_item_shows_its_price()
     {
         start();
         Assert.Equal("500", text("text_label"));
